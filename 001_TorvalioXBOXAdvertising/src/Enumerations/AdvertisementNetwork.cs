@@ -1,0 +1,11 @@
+namespace Torvalio.XBOX.Advertising.Enumerations
+{
+    /// <summary>
+    /// Chooses the host and id set that LoadConfiguration applies.
+    /// </summary>
+    public enum AdvertisementNetwork
+    {
+        Production,
+        Test
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using Ninject;
+using Torvalio.XBOX.Common.Helpers;
+using Torvalio.XBOX.Common.Logging;
+using Torvalio.XBOX.Common.Serialization;
+
+namespace Torvalio.XBOX.Common.Network
+{
+    public class NetworkWebRequestMaker : INetworkWebRequestMaker
+    {
+        [Ninject.Inject]
+        public ISerialization XmlSerialization { get; set; }
+
+        public void FetchUrlAndDeserializeTo<T>(Uri url, Action<T> actionToInvokeWhenResultIsAvailable, string httpMethod = "GET", bool navigateToErrorPageOnWebException = true) where T : class
+        {
+            FetchUrlAndDeserializeTo(url, actionToInvokeWhenResultIsAvailable, Enumerable.Empty<KeyValuePair<string, string>>(), httpMethod, navigateToErrorPageOnWebException);
+        }
+
+        public void FetchUrlAndDeserializeTo<T>(Uri url, Action<T> actionToInvokeWhenResultIsAvailable, IEnumerable<KeyValuePair<string,string>> headers, string httpMethod = "GET", bool navigateToErrorPageOnWebException = true) where T : class
+        {
+            // Escapes only URIs the caller did not mark as already escaped, so characters already
+            // escaped are not escaped twice.
+            if (!url.UserEscaped)
+            {
+                url = new Uri(Uri.EscapeUriString(url.OriginalString));
+            }
+
+            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
+            
+            if (headers != null)
+            {
+                foreach (var header in headers)
+                {
+                    // Only header names are logged, never the values.
+                    Logger.Log(header.Key);
+                    webRequest.Headers[header.Key] = header.Value;
+                }
+            }
+            Logger.Log("Url Requested: " + url);
+
+            webRequest.Method = httpMethod;
+
+            // The callback runs on a background thread, not the UI thread, so callers must marshal
+            // to the UI themselves.
+            webRequest.BeginGetResponse(new AsyncCallback(asyncResult =>
+            {
+                try
+                {
+                    using (var response = webRequest.EndGetResponse(asyncResult))
+                    {
+                        using (Stream backingStream = response.GetResponseStream())
+                        {
+                            var str = backingStream.ReadString();
+                            // Deserialize returns null on bad XML, so the callback may get null
+                            // even when the request worked.
+                            var item = XmlSerialization.Deserialize<T>(str);
+                            // An exception thrown by the callback itself lands in the catch below,
+                            // which calls the callback a second time, with null.
+                            actionToInvokeWhenResultIsAvailable(item);
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log("Url Requested Failed: " + url + " using the following headers: ");
+
+                    if (headers != null)
+                    {
+                        foreach(var header in headers){
+                            Logger.Log("Header Key: " + header.Key);
+                        }
+                    }
+                    Logger.Log(ex);
+
+                    // On any failure the callback gets null; navigateToErrorPageOnWebException is
+                    // not used anywhere in this method.
+                    actionToInvokeWhenResultIsAvailable(default(T));
+                }
+            }), null);
+        }
+
+        public void PutXmlToUrl(string xml, Uri url)
+        {
+            if (!url.UserEscaped)
+            {
+                url = new Uri(Uri.EscapeUriString(url.OriginalString));
+            }
+
+            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
+            webRequest.Method = "PUT";
+
+            // The content type is set to text/plain even though the body is XML.
+            webRequest.ContentType = "text/plain";
+
+            // The body must be fully written and the stream closed before the response is asked
+            // for.
+            webRequest.BeginGetRequestStream(requestResult =>
+            {
+                using (Stream requestStream = webRequest.EndGetRequestStream(requestResult))
+                {
+                    //Write the data to the stream.  
+                    var bytes = Encoding.UTF8.GetBytes(xml);
+                    requestStream.Write(bytes, 0, bytes.Length);
+                }
+                
+                // The response body is read and thrown away; no result or failure reaches the
+                // caller.
+                webRequest.BeginGetResponse(responseResult =>
+                {
+                    using (var response = (HttpWebResponse)webRequest.EndGetResponse(responseResult))
+                    {
+                        using (Stream responseStream = response.GetResponseStream())
+                        {
+                            using (StreamReader sr = new StreamReader(responseStream))
+                            {
+                                sr.ReadToEnd();
+                            }
+                        }
+                    }
+                }, null);
+            }, null);
+        }
+    }
+}
