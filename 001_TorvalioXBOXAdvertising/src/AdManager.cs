@@ -212,6 +212,12 @@ namespace Torvalio.XBOX.Advertising
                     url = clickThrough.Data;
                 }
             }
+
+            if (!string.IsNullOrEmpty(url))
+            {
+                TrackingAsyncWebRequest(url);
+                return true;
+            }
             return false;
         }
 

@@ -58,9 +58,8 @@ namespace Torvalio.XBOX.Common
         /// <returns>Implementation of the specified type.</returns>
         public static T Get<T>() where T : class
         {
-            var t = container.Get<T>();
-            // The Messenger.Default fallback applies only when the container returns null for
-            // IMessenger.
+            var t = container.TryGet<T>();
+            // The Messenger.Default fallback applies only when nothing is bound for IMessenger.
             if (t == null && typeof(T) == typeof(IMessenger))
             {
                 return Messenger.Default as T;

@@ -146,7 +146,10 @@ namespace Torvalio.XBOX.Common
             // Keeps climbing past nested pages to the outermost Page; for example, a page framed
             // inside another page resolves to the outer one.
             var firstpage = FindParentOfType<Page>(objectInParentTreeToSearchFor);
-            // If no page is found, firstpage is null and is passed to GetParent.
+            if (firstpage == null)
+            {
+                return null;
+            }
             var parentPage = FindParentOfType<Page>(VisualTreeHelper.GetParent(firstpage));
 
             while (parentPage != null)

@@ -43,11 +43,16 @@ namespace Torvalio.XBOX.Data
 
         public bool NavigateToErrorOnException { get; set; }
 
+        /// <summary>
+        /// The template that each new request starts from.
+        /// </summary>
+        public static string ApiBaseUrlTemplate = "https://api.torvalio.example/mobile/v{0}/{1}.{2}";
+
         public ApiQueryData()
         {
             // The template must keep exactly these three placeholders; GetUrl fills them by
             // position.
-            ApiBaseUrlSecure = "https://api.torvalio.example/mobile/v{0}/{1}.{2}";
+            ApiBaseUrlSecure = ApiBaseUrlTemplate;
             IsAuthenticationRequired = false;
             // Starts as empty sequences rather than null, so callers that set no parameters or
             // headers still have something to enumerate.
@@ -66,9 +71,14 @@ namespace Torvalio.XBOX.Data
    /// </summary>
    public class AccountsApiQueryData : ApiQueryData
    {
+      /// <summary>
+      /// The template that each new accounts request starts from.
+      /// </summary>
+      public static string AccountsBaseUrlTemplate = "https://accounts.torvalio.example/xbox/{0}";
+
       public AccountsApiQueryData()
       {
-         ApiBaseUrlSecure = "https://accounts.torvalio.example/xbox/{0}";
+         ApiBaseUrlSecure = AccountsBaseUrlTemplate;
          IsAuthenticationRequired = false;
       }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Torvalio.XBOX.Common;
-using Torvalio.XBOX.Common.Logic;
 using Torvalio.XBOX.Common.Network;
 using Torvalio.XBOX.Data.Models;
 

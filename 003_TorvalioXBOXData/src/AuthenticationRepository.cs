@@ -14,7 +14,8 @@ namespace Torvalio.XBOX.Data
 
         /// <summary>
         /// The token goes in the Authorization header; no user token is sent because this call is
-        /// what obtains one.
+        /// what obtains one. The result's link state, session token and country code are handed to
+        /// UserRepository before the callback runs.
         /// </summary>
         public static void AuthenticateToken(string samlToken, Action<TokenAuthEntity> callback)
         {
@@ -28,7 +29,16 @@ namespace Torvalio.XBOX.Data
                 }
             };
 
-            BeginExecuteApiQuery(callback, data);
+            BeginExecuteApiQuery<TokenAuthEntity>(result =>
+            {
+                if (result != null)
+                {
+                    UserRepository.IsAccountLinked = result.Authenticated;
+                    UserRepository.SessionToken = result.SessionToken;
+                    UserRepository.CountryCode = result.CountryCode;
+                }
+                callback(result);
+            }, data);
         }
     }
 

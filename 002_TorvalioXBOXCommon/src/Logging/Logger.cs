@@ -9,10 +9,11 @@ namespace Torvalio.XBOX.Common.Logging
     public static class Logger
     {
         /// <summary>
-        /// The message and args are currently dropped; no formatting or output happens.
+        /// Writes the message, formatted with its args where there are any, to the debug output.
         /// </summary>
         public static void Log(string message, params object[] args)
         {
+            Debug.WriteLine(args != null && args.Length > 0 ? string.Format(message, args) : message);
         }
         public static void Log(Exception ex)
         {

@@ -5,6 +5,7 @@ namespace Torvalio.XBOX.Data.Models
     /// <summary>
     /// Playlist data keyed by both the playlist_id string and the numeric id.
     /// </summary>
+    [XmlType("playlist")]
     public class PlaylistEntity : BaseEntity
     {
         /// <summary>

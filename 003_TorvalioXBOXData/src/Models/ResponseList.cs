@@ -4,18 +4,16 @@ using System.Xml.Serialization;
 namespace Torvalio.XBOX.Data.Models
 {
     /// <summary>
-    /// Generic list response; T must be one of the item types mapped below, or items are not read.
+    /// Generic list response; items are read under the XML type name of T.
     /// </summary>
     [XmlRoot(ElementName = "response", Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Models")]
     public class ResponseList<T> : ResponseBase
     {
         /// <summary>
-        /// The element name picks the item type: show, playlist or rendition, each in its own
+        /// Each item element takes the XmlType name of T (show, playlist) in the mobile models
         /// namespace.
         /// </summary>
-        [XmlArray(ElementName = "result", Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Models"), XmlArrayItem(ElementName = "show", Type = typeof(ShowEntity), Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Mobile.Models")]
-        [XmlArrayItem(ElementName = "playlist", Type = typeof(PlaylistEntity), Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Mobile.Models")]
-        [XmlArrayItem(ElementName = "rendition", Type = typeof(RenditionEntity), Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Models")]
+        [XmlArray(ElementName = "result", Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Models"), XmlArrayItem(Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Mobile.Models")]
         public List<T> Result { get; set; }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace Torvalio.XBOX.Data.Models
         public int Max;
 
         /// <summary>
-        /// Items may be videos, user playlists or artists, chosen by element name.
+        /// Items may be videos, user playlists or artists, each element named after T.
         /// </summary>
-        [XmlArray, XmlArrayItem(ElementName = "VideoModel", Type = typeof(VideoModel)), XmlArrayItem(ElementName = "UserPlaylistModel", Type = typeof(UserPlaylistModel)), XmlArrayItem(ElementName = "ArtistModel", Type = typeof(ArtistModel))]
+        [XmlArray]
         public List<T> Result { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace Torvalio.XBOX.Data.Models
     [XmlRoot(
        ElementName = "show",
        Namespace = "http://schemas.datacontract.org/2004/07/Torvalio.Api.Mobile.Models")]
+    [XmlType("show")]
     public class ShowEntity : BaseEntity
     {
        [XmlElement(ElementName = "id")]
