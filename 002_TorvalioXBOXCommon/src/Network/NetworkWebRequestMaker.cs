@@ -27,7 +27,7 @@ namespace Torvalio.XBOX.Common.Network
             // escaped are not escaped twice.
             if (!url.UserEscaped)
             {
-                url = new Uri(Uri.EscapeUriString(url.OriginalString));
+                url = new Uri(url.AbsoluteUri);
             }
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
@@ -88,7 +88,7 @@ namespace Torvalio.XBOX.Common.Network
         {
             if (!url.UserEscaped)
             {
-                url = new Uri(Uri.EscapeUriString(url.OriginalString));
+                url = new Uri(url.AbsoluteUri);
             }
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
