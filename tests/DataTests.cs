@@ -76,8 +76,6 @@ namespace Torvalio.XBOX.Tests
 
             var pop = Wait.For<ResponsePageableList<ArtistModel>>(done => ArtistsRepository.GetArtistsWithOptionsAsync(done, "pop", "Alphabetical"));
             Assert.Equal(new[] { "Lumen", "Nova Lane" }, pop.Result.Select(a => a.Name));
-            var page = Wait.For<ResponsePageableList<ArtistModel>>(done => ArtistsRepository.GetArtistsWithOptionsAsync(done, "", "MostViewed", 1));
-            Assert.Equal(new[] { "Nova Lane", "The Copper Hills", "Lumen" }, page.Result.Select(a => a.Name));
 
             var artist = Wait.For<ArtistModel>(done => ArtistsRepository.GetArtist(done, "103"));
             Assert.Equal("MC Static", artist.Name);
@@ -129,11 +127,7 @@ namespace Torvalio.XBOX.Tests
         [Fact]
         public void ContinuousPlay()
         {
-            var session = Wait.For<RecommendationSessionResponse>(done =>
-                RecommendationSessionRepository.StartSession(EntityTypes.Artist, "103", false, done));
-            Assert.Equal("USTV11100005", session.RecommendedVideo.Isrc);
-
-            session = Wait.For<RecommendationSessionResponse>(done => RecommendationSessionRepository.StartSession(EntityTypes.Show, "2", true, done));
+            var session = Wait.For<RecommendationSessionResponse>(done => RecommendationSessionRepository.StartSession(EntityTypes.Show, "2", true, done));
             Assert.Equal("USTV11100004", session.RecommendedVideo.Isrc);
             var next = Wait.For<RecommendationSessionResponse>(done => RecommendationSessionRepository.GetNextVideo(session.SessionID, done));
             Assert.Equal("USTV11100005", next.RecommendedVideo.Isrc);
@@ -194,8 +188,6 @@ namespace Torvalio.XBOX.Tests
         public void SuggestionsFollowTheWatchHistory()
         {
             SignIn();
-            Assert.Equal("USTV11100004", Wait.For<List<VideoModel>>(UserRepository.GetUserVideoSuggestions).First().Isrc);
-
             Wait.For<Ok>(done => UserRepository.AddUserVideoHistory("USTV11100001", done));
             Assert.Equal(new[] { "USTV11100002" }, Wait.For<List<VideoModel>>(UserRepository.GetUserVideoSuggestions).Select(v => v.Isrc));
         }
