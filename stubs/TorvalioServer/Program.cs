@@ -59,6 +59,11 @@ namespace TorvalioServer
             public string Id, Owner, Title;
             public List<string> Isrcs;
             public DateTime Created, Modified;
+
+            /// <summary>
+            /// The catalogue entry that a catalogue playlist is read from; null for one a user made.
+            /// </summary>
+            public XElement Listed;
         }
 
         public ApiServer(string cataloguePath)
@@ -264,17 +269,8 @@ namespace TorvalioServer
                     var video = Video(isrc);
                     return video == null ? null : VideoModel(video);
                 case ["playlist", "get", var id]:
-                    var withVideos = Bool(query["includeEntities"]);
-                    var own = userPlaylists.FirstOrDefault(p => p.Id == id);
-                    if (own != null)
-                    {
-                        return PlaylistModel(own, withVideos);
-                    }
-                    var listed = catalogue.Elements("playlist").FirstOrDefault(p => A(p, "id") == id);
-                    return listed == null ? null : PlaylistModel(new UserPlaylist
-                    {
-                        Id = id, Title = A(listed, "title"), Isrcs = Split(A(listed, "videos")).ToList()
-                    }, withVideos, listed);
+                    var requested = Playlist(id);
+                    return requested == null ? null : PlaylistModel(requested, Bool(query["includeEntities"]));
                 case ["continuousplay", "create", var type, var id]:
                     var related = Related(type, id);
                     if (related == null)
@@ -302,10 +298,15 @@ namespace TorvalioServer
                     return new XElement("Ok");
                 case ["history", "get", "watch"]:
                     var quantity = query["quantity"] == null ? int.MaxValue : int.Parse(query["quantity"]);
-                    return new XElement("ArrayOfTrackingWatchModel", user.Watches.Take(quantity).Select(w => new XElement("TrackingWatchModel",
-                        new XElement("CreatedDate", w.Item1), new XElement("Isrc", w.Item2),
-                        Bool(query["includeEntities"]) && Video(w.Item2) != null ? VideoModel(Video(w.Item2), "Video") : null,
-                        new XElement("ModifiedDate", w.Item1), new XElement("UserId", user.Id))));
+                    var withVideos = Bool(query["includeEntities"]);
+                    return new XElement("ArrayOfTrackingWatchModel", user.Watches.Take(quantity).Select(w =>
+                    {
+                        var watchedVideo = withVideos ? Video(w.Item2) : null;
+                        return new XElement("TrackingWatchModel",
+                            new XElement("CreatedDate", w.Item1), new XElement("Isrc", w.Item2),
+                            watchedVideo == null ? null : VideoModel(watchedVideo, "Video"),
+                            new XElement("ModifiedDate", w.Item1), new XElement("UserId", user.Id));
+                    }));
                 case ["user", "create", "playlist"]:
                     userPlaylists.Add(new UserPlaylist
                     {
@@ -394,10 +395,8 @@ namespace TorvalioServer
                 case "Show":
                     return videos.Where(v => A(v, "show") == id);
                 case "Playlist":
-                    var own = userPlaylists.FirstOrDefault(p => p.Id == id);
-                    var listed = catalogue.Elements("playlist").FirstOrDefault(p => A(p, "id") == id);
-                    var isrcs = own != null ? own.Isrcs : listed != null ? Split(A(listed, "videos")).ToList() : null;
-                    return isrcs == null ? null : isrcs.Select(Video).Where(v => v != null);
+                    var playlist = Playlist(id);
+                    return playlist == null ? null : playlist.Isrcs.Select(Video).Where(v => v != null);
             }
             return null;
         }
@@ -429,8 +428,22 @@ namespace TorvalioServer
             return items;
         }
 
-        private XElement PlaylistModel(UserPlaylist playlist, bool withVideos, XElement listed = null)
+        /// <summary>
+        /// A playlist that a user made, else the catalogue's playlist of that id, else null.
+        /// </summary>
+        private UserPlaylist Playlist(string id)
         {
+            var own = userPlaylists.FirstOrDefault(p => p.Id == id);
+            var listed = catalogue.Elements("playlist").FirstOrDefault(p => A(p, "id") == id);
+            return own ?? (listed == null ? null : new UserPlaylist
+            {
+                Id = id, Title = A(listed, "title"), Isrcs = Split(A(listed, "videos")).ToList(), Listed = listed
+            });
+        }
+
+        private XElement PlaylistModel(UserPlaylist playlist, bool withVideos)
+        {
+            var listed = playlist.Listed;
             return new XElement("UserPlaylistModel",
                 new XElement("UserId", playlist.Owner ?? A(listed, "user")), new XElement("Id", playlist.Id),
                 new XElement("CreationDate", playlist.Created), new XElement("ModifiedDate", playlist.Modified),
