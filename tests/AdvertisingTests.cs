@@ -74,6 +74,22 @@ namespace Torvalio.XBOX.Tests
         }
 
         [Fact]
+        public void FailedRequestClearsTheAdAndALaterSuccessClearsTheError()
+        {
+            Receive(() => ads.RequestAdPreRoll("asset41", TorvalioSiteSections.xbox360_watch));
+            ads.Hostname = "http://127.0.0.1:" + Wait.FreePort();
+            Receive(() => ads.RequestAdPreRoll("asset42", TorvalioSiteSections.xbox360_watch));
+
+            Assert.False(ads.IsAdPresent());
+            Assert.IsType<WebException>(ads.Exception);
+
+            ads.Hostname = server.BaseUrl;
+            Receive(() => ads.RequestAdPreRoll("asset43", TorvalioSiteSections.xbox360_watch));
+            Assert.True(ads.IsAdPresent());
+            Assert.Null(ads.Exception);
+        }
+
+        [Fact]
         public void TileAdAsksForTheTileSlot()
         {
             Receive(() => ads.RequestAdTile(TorvalioSiteSections.xbox360_main));

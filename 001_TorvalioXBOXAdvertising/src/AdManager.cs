@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Xml.Serialization;
 using Torvalio.XBOX.Advertising.DataContracts;
 using Torvalio.XBOX.Advertising.Enumerations;
@@ -384,7 +385,7 @@ namespace Torvalio.XBOX.Advertising
                 // kind.
                 if (cookieContainer == null)
                 {
-                    cookieContainer = new CookieContainer();
+                    Interlocked.CompareExchange(ref cookieContainer, new CookieContainer(), null);
                 }
 
                 try
@@ -404,20 +405,23 @@ namespace Torvalio.XBOX.Advertising
         }
 
         /// <summary>
-        /// selectedAd is cleared before parsing, so a failed or empty response leaves IsAdPresent
-        /// false. The finally block makes sure OnAdReceived fires even on failure, and callers
-        /// should check Exception.
+        /// selectedAd and Exception are cleared before the response is read, so a failed or empty
+        /// response leaves IsAdPresent false and Exception tells only of this response. The
+        /// finally block makes sure OnAdReceived fires even on failure, and callers should check
+        /// Exception.
         /// </summary>
         private void RetrieveAdCallBack(IAsyncResult asyncResult)
         {
             try
             {
                 Stream stream;
+                selectedAd = null;
+                Exception = null;
                 var request = (HttpWebRequest)asyncResult.AsyncState;
-                var webResponse = (HttpWebResponse)request.EndGetResponse(asyncResult);
+                using var webResponse = (HttpWebResponse)request.EndGetResponse(asyncResult);
                 if (cookieContainer == null)
                 {
-                    cookieContainer = new CookieContainer();
+                    Interlocked.CompareExchange(ref cookieContainer, new CookieContainer(), null);
                 }
 
                 try
@@ -428,8 +432,6 @@ namespace Torvalio.XBOX.Advertising
                 catch
                 {
                 }
-
-                selectedAd = null;
 
                 stream = webResponse.GetResponseStream();
 
@@ -468,13 +470,18 @@ namespace Torvalio.XBOX.Advertising
 
 
         /// <summary>
-        /// Raised on the web callback thread and passes the response through unchanged.
+        /// Raised on the web callback thread and passes the response through unchanged. With no
+        /// subscriber to take it, the response is closed.
         /// </summary>
         protected void RequestResponseReceived(AdManagerEventArgs eventArgs)
         {
             if (OnRequestResponse != null)
             {
                 OnRequestResponse(eventArgs.Response, eventArgs);
+            }
+            else
+            {
+                eventArgs.Response.Close();
             }
 
         }
