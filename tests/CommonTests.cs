@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
@@ -78,7 +79,7 @@ namespace Torvalio.XBOX.Tests
                         var body = new StreamReader(context.Request.InputStream).ReadToEnd();
                         lock (seen)
                         {
-                            seen.Add(context.Request.HttpMethod + " " + context.Request.Headers["X-Test"] + " " + body);
+                            seen.Add(context.Request.HttpMethod + " " + context.Request.RawUrl + " " + context.Request.Headers["X-Test"] + " " + body);
                         }
                         context.Response.StatusCode = context.Request.Url.AbsolutePath == "/missing" ? 404 : 200;
                         var reply = System.Text.Encoding.UTF8.GetBytes("<Note><Text>answered</Text></Note>");
@@ -102,11 +103,28 @@ namespace Torvalio.XBOX.Tests
         public void FetchSendsMethodAndHeadersAndDeserializesTheBody()
         {
             var maker = IoC.Get<INetworkWebRequestMaker>();
-            var note = Wait.For<Note>(done => maker.FetchUrlAndDeserializeTo(new Uri(url + "notes"), done,
+            var note = Wait.For<Note>(done => maker.FetchUrlAndDeserializeTo(new Uri(url + "notes?title=rock%26roll"), done,
                 new[] { new KeyValuePair<string, string>("X-Test", "yes") }, "DELETE"));
 
             Assert.Equal("answered", note.Text);
-            Assert.Equal("DELETE yes ", seen.Single());
+            Assert.Equal("DELETE /notes?title=rock%26roll yes ", seen.Single());
+        }
+
+        [Fact]
+        public void AThrowingCallbackIsCalledOnce()
+        {
+            var calls = 0;
+            var called = new ManualResetEventSlim();
+            IoC.Get<INetworkWebRequestMaker>().FetchUrlAndDeserializeTo<Note>(new Uri(url + "notes"), note =>
+            {
+                Interlocked.Increment(ref calls);
+                called.Set();
+                throw new InvalidOperationException("handler failed");
+            });
+
+            Assert.True(called.Wait(10000));
+            Thread.Sleep(300);
+            Assert.Equal(1, calls);
         }
 
         [Fact]
@@ -117,16 +135,32 @@ namespace Torvalio.XBOX.Tests
         }
 
         [Fact]
-        public void PutSendsTheXml()
+        public void PutSendsTheXmlAndAFailedPutThrowsNothing()
         {
-            IoC.Get<INetworkWebRequestMaker>().PutXmlToUrl("<Note />", new Uri(url + "notes"));
-            for (var i = 0; i < 100 && seen.Count == 0; i++)
+            Exception unhandled = null;
+            EventHandler<UnobservedTaskExceptionEventArgs> watch = (sender, e) => unhandled = e.Exception.InnerException as WebException ?? unhandled;
+            TaskScheduler.UnobservedTaskException += watch;
+            try
             {
-                Thread.Sleep(50);
+                IoC.Get<INetworkWebRequestMaker>().PutXmlToUrl("<Note />", new Uri(url + "missing"));
+                IoC.Get<INetworkWebRequestMaker>().PutXmlToUrl("<Note />", new Uri(url + "notes"));
+                for (var i = 0; i < 100 && seen.Count < 2; i++)
+                {
+                    Thread.Sleep(50);
+                }
+                // A callback that throws leaves its task faulted, which the collector reports.
+                Thread.Sleep(300);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
             }
+            finally
+            {
+                TaskScheduler.UnobservedTaskException -= watch;
+            }
+            Assert.Null(unhandled);
             lock (seen)
             {
-                Assert.Equal("PUT  <Note />", seen.Single());
+                Assert.Equal(new[] { "PUT /missing  <Note />", "PUT /notes  <Note />" }, seen.OrderBy(s => s));
             }
         }
     }
@@ -320,6 +354,8 @@ namespace Torvalio.XBOX.Tests
         {
             Assert.Same(outer, VisualTreeQueryHelper.GetTopPage(deep));
             Assert.Null(VisualTreeQueryHelper.GetTopPage(root));
+            var rootPage = new Page();
+            Assert.Same(rootPage, VisualTreeQueryHelper.GetTopPage(rootPage.Add(new Control())));
         }
     }
 

@@ -56,6 +56,10 @@ namespace Torvalio.XBOX.Common
         /// <returns>If any parent of the visual tree is of <typeparamref name="T"/> then that first encountered instance is returned, otherwise null</returns>
         public static T FindParentOfType<T>(DependencyObject objectInParentTreeToSearchFor) where T : DependencyObject
         {
+            // A null start, such as the missing parent of a tree's root, has no parent of type T.
+            if (objectInParentTreeToSearchFor == null)
+                return default(T);
+
             // The start object counts as its own parent, so an object of type T is returned
             // unchanged.
             if (objectInParentTreeToSearchFor is T)
@@ -113,7 +117,7 @@ namespace Torvalio.XBOX.Common
             // searched through their parent.
             if (parentElementAsControl != null && parentElementAsControl.FindName(nameOfControl) != null)
             {
-                return (FrameworkElement)parentElementAsControl.FindName(nameOfControl);
+                return parentElementAsControl.FindName(nameOfControl) as FrameworkElement;
             }
 
             // The tree root ends the search and returns null.
@@ -124,15 +128,15 @@ namespace Torvalio.XBOX.Common
 
             //Couldn't find the control here, going up the visual tree to find the parent that has it.
             var parent = VisualTreeHelper.GetParent(elementToFindNameInItsParent) as FrameworkElement;
-            // A parent that is not a FrameworkElement gives null here, and the recursive call
-            // below then runs with a null element.
+            // A parent that is not a FrameworkElement gives null here; the recursive call below
+            // still goes on from the visual parent itself.
             if (parent != null && parent.FindName(nameOfControl) != null)
             {
                 return parent.FindName(nameOfControl) as FrameworkElement;
             }
 
             // Recurses one level up; its own check on this parent repeats the lookup just done.
-            return FindNameFromParent(parent, nameOfControl);
+            return FindNameFromParent(VisualTreeHelper.GetParent(elementToFindNameInItsParent) as UIElement, nameOfControl);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Threading;
+using Torvalio.XBOX.Common.Logging;
 
 namespace Torvalio.XBOX.Common.Helpers
 {
@@ -30,14 +31,15 @@ namespace Torvalio.XBOX.Common.Helpers
             var t = new DispatcherTimer {Interval = fromSeconds};
             t.Tick += (s, args) =>
             {
-                // Any exception from the delegate is swallowed, so Stop always runs and this
-                // overload never ticks twice.
+                // Any exception from the delegate is logged and goes no further, so Stop always runs
+                // and this overload never ticks twice.
                 try
                 {
                     action.DynamicInvoke(actionArgs);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Logger.Log(ex);
                 }
                 t.Stop();
             };

@@ -49,6 +49,7 @@ namespace Torvalio.XBOX.Common.Network
             // to the UI themselves.
             webRequest.BeginGetResponse(new AsyncCallback(asyncResult =>
             {
+                var resultHandedOn = false;
                 try
                 {
                     using (var response = webRequest.EndGetResponse(asyncResult))
@@ -60,7 +61,8 @@ namespace Torvalio.XBOX.Common.Network
                             // even when the request worked.
                             var item = XmlSerialization.Deserialize<T>(str);
                             // An exception thrown by the callback itself lands in the catch below,
-                            // which calls the callback a second time, with null.
+                            // which logs it and does not call the callback again.
+                            resultHandedOn = true;
                             actionToInvokeWhenResultIsAvailable(item);
                         }
                     }
@@ -77,9 +79,12 @@ namespace Torvalio.XBOX.Common.Network
                     }
                     Logger.Log(ex);
 
-                    // On any failure the callback gets null; navigateToErrorPageOnWebException is
-                    // not used anywhere in this method.
-                    actionToInvokeWhenResultIsAvailable(default(T));
+                    // On any failure before the result is handed on, the callback gets null;
+                    // navigateToErrorPageOnWebException is not used anywhere in this method.
+                    if (!resultHandedOn)
+                    {
+                        actionToInvokeWhenResultIsAvailable(default(T));
+                    }
                 }
             }), null);
         }
@@ -101,26 +106,43 @@ namespace Torvalio.XBOX.Common.Network
             // for.
             webRequest.BeginGetRequestStream(requestResult =>
             {
-                using (Stream requestStream = webRequest.EndGetRequestStream(requestResult))
+                try
                 {
-                    //Write the data to the stream.  
-                    var bytes = Encoding.UTF8.GetBytes(xml);
-                    requestStream.Write(bytes, 0, bytes.Length);
+                    using (Stream requestStream = webRequest.EndGetRequestStream(requestResult))
+                    {
+                        //Write the data to the stream.  
+                        var bytes = Encoding.UTF8.GetBytes(xml);
+                        requestStream.Write(bytes, 0, bytes.Length);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log("Put Failed: " + url);
+                    Logger.Log(ex);
+                    return;
                 }
                 
-                // The response body is read and thrown away; no result or failure reaches the
-                // caller.
+                // The response body is read and thrown away; no result reaches the caller, and a
+                // failure is only logged.
                 webRequest.BeginGetResponse(responseResult =>
                 {
-                    using (var response = (HttpWebResponse)webRequest.EndGetResponse(responseResult))
+                    try
                     {
-                        using (Stream responseStream = response.GetResponseStream())
+                        using (var response = (HttpWebResponse)webRequest.EndGetResponse(responseResult))
                         {
-                            using (StreamReader sr = new StreamReader(responseStream))
+                            using (Stream responseStream = response.GetResponseStream())
                             {
-                                sr.ReadToEnd();
+                                using (StreamReader sr = new StreamReader(responseStream))
+                                {
+                                    sr.ReadToEnd();
+                                }
                             }
                         }
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Log("Put Failed: " + url);
+                        Logger.Log(ex);
                     }
                 }, null);
             }, null);
