@@ -121,7 +121,7 @@ namespace Torvalio.XBOX.Advertising
             switch (responseType)
             {
                 case AdResponseType.VAST2:
-                    var abc = new XmlSerializer(typeof(VAST));
+                    new XmlSerializer(typeof(VAST));
                     break;
             }
         }
@@ -234,20 +234,16 @@ namespace Torvalio.XBOX.Advertising
             {
                 var mediaFileItems = (selectedAd.SelectedCreative.Content as Linear).MediaFileItems;
 
-                MediaFile mediaFile = null; ;
+                MediaFile mediaFile = null;
 
                 switch (mediaFileType)
                 {
                     case CreativeMediaFileType.Video:
-                        mediaFile =
-                            (selectedAd.SelectedCreative.Content as Linear).MediaFileItems.FirstOrDefault(
-                                m => m.Type.Contains("video"));
+                        mediaFile = mediaFileItems.FirstOrDefault(m => m.Type.Contains("video"));
                         break;
 
                     case CreativeMediaFileType.Image:
-                        mediaFile =
-                            (selectedAd.SelectedCreative.Content as Linear).MediaFileItems.FirstOrDefault(
-                                m => m.Type.Contains("image"));
+                        mediaFile = mediaFileItems.FirstOrDefault(m => m.Type.Contains("image"));
                         break;
 
                     default:
@@ -368,7 +364,7 @@ namespace Torvalio.XBOX.Advertising
         /// </summary>
         private static bool VerifyWebResponse(HttpWebResponse webResponse)
         {
-            return (int)webResponse.StatusCode == 200;
+            return webResponse.StatusCode == HttpStatusCode.OK;
         }
 
         /// <summary>

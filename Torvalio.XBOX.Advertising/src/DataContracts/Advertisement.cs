@@ -29,7 +29,7 @@ namespace Torvalio.XBOX.Advertising.DataContracts
             // that is present.
             get
             {
-                return this.Content is AdvertisementInLine ? (AdvertisementInLine)this.Content : null;
+                return this.Content as AdvertisementInLine;
             }
             // Assigning either InLine or Wrapper replaces Content, so the last one assigned wins
             // and Adtype follows it.
@@ -45,7 +45,7 @@ namespace Torvalio.XBOX.Advertising.DataContracts
         {
             get
             {
-                return this.Content is AdvertisementWrapper ? (AdvertisementWrapper)this.Content : null;
+                return this.Content as AdvertisementWrapper;
             }
             set
             {

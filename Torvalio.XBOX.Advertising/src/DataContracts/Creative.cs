@@ -34,7 +34,7 @@ namespace Torvalio.XBOX.Advertising.DataContracts
         {
             get
             {
-                return this.Content is Linear ? (Linear)this.Content : null;
+                return this.Content as Linear;
             }
             // The setters ignore a value while Content is already set, so only the first
             // assignment sticks. Content is typed as ICreativeType because the three kinds share
@@ -54,7 +54,7 @@ namespace Torvalio.XBOX.Advertising.DataContracts
         {
             get
             {
-                return this.Content is NonLinear ? (NonLinear)this.Content : null;
+                return this.Content as NonLinear;
             }
             set
             {
@@ -71,7 +71,7 @@ namespace Torvalio.XBOX.Advertising.DataContracts
         {
             get
             {
-                return this.Content is Companion ? (Companion)this.Content : null;
+                return this.Content as Companion;
             }
             set
             {
