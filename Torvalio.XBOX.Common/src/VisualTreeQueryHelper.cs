@@ -112,12 +112,12 @@ namespace Torvalio.XBOX.Common
         /// <returns>Null if the name is not found / the instance of that control if found.</returns>
         public static FrameworkElement FindNameFromParent(this UIElement elementToFindNameInItsParent, string nameOfControl)
         {
-            var parentElementAsControl = elementToFindNameInItsParent as Control; //checks to see if we can FindName(yourElement) on it
+            var elementAsControl = elementToFindNameInItsParent as Control; //checks to see if we can FindName(yourElement) on it
             // Only a Control's own namescope is tried at this level; other FrameworkElements are
             // searched through their parent.
-            if (parentElementAsControl != null && parentElementAsControl.FindName(nameOfControl) != null)
+            if (elementAsControl != null && elementAsControl.FindName(nameOfControl) != null)
             {
-                return parentElementAsControl.FindName(nameOfControl) as FrameworkElement;
+                return elementAsControl.FindName(nameOfControl) as FrameworkElement;
             }
 
             // The tree root ends the search and returns null.

@@ -30,7 +30,7 @@ namespace Torvalio.XBOX.Common.Network
                 url = new Uri(url.AbsoluteUri);
             }
 
-            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
+            HttpWebRequest webRequest = WebRequest.CreateHttp(url);
             
             if (headers != null)
             {
@@ -96,7 +96,7 @@ namespace Torvalio.XBOX.Common.Network
                 url = new Uri(url.AbsoluteUri);
             }
 
-            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
+            HttpWebRequest webRequest = WebRequest.CreateHttp(url);
             webRequest.Method = "PUT";
 
             // The content type is set to text/plain even though the body is XML.
