@@ -56,14 +56,13 @@ namespace Torvalio.XBOX.Data
       }
 
       /// <summary>
-      /// string.Format with no arguments returns videosMethod unchanged. Paging defaults to the
-      /// first 20 items.
+      /// Paging defaults to the first 20 items.
       /// </summary>
       public static void GetArtistVideos(Action<ResponsePageableList<VideoModel>> callback, string artistSafeName, int offset = 0, int max = 20)
       {
          BeginExecuteApiQuery(callback, new AccountsApiQueryData
                  {
-                     ApiMethod = string.Format(videosMethod),
+                     ApiMethod = videosMethod,
                      QueryElements = new[]
                                         {
                                             new KeyValuePair<string, object>("artist", artistSafeName),

@@ -21,7 +21,7 @@ namespace Torvalio.XBOX.Data.Models
             return new PlaylistEntityExtended()
             {
                 PlaylistID = Id,
-                Videos = Videos!=null ? Videos.Select(video => video).ToArray() : Enumerable.Empty<VideoModel>().ToArray(),
+                Videos = Videos!=null ? Videos.ToArray() : Enumerable.Empty<VideoModel>().ToArray(),
                 Title = Title,
                 Description = Description ?? string.Empty,
                 ImageUrl = ImageFileName,
